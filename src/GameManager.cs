@@ -101,9 +101,9 @@ public class GameManager : MonoBehaviour
 		guiSkin.customStyles[2].fontSize = (int)(SW*0.02f);
 		// isPause, score and MAX_HEALTH are static and keep their values across scene loads.
 		isPause = false;
-		// Only the exact string "False" mutes. A missing or different value turns sound on and
+		// Only the menu's saved "OFF" mutes. A missing or different value turns sound on and
 		// stores "True".
-		if(PlayerPrefs.GetString("SoundOn") == "False"){
+		if(PlayerPrefs.GetString("SoundStatus") == "OFF"){
 			AudioListener.volume = 0;
 		}else{
 			PlayerPrefs.SetString("SoundOn","True");

@@ -139,6 +139,6 @@ public class MainMenue:MonoBehaviour
 
         // Start btn
         if (GUI.Button(new Rect(SW * 0.42f, SH * 0.4f, SH * 0.296f, SH * 0.182f), startBtnTexture, guiSkin.customStyles[0]))
-            Application.LoadLevel(1);
+            Application.LoadLevel(2);
     }
 }
