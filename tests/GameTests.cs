@@ -50,7 +50,7 @@ public abstract class SceneTest
     }
 
     protected static bool Drew(string texture) => Engine.drawn.Any(d => d.texture == texture);
-    protected static Rect Rect(string texture) => Engine.drawn.Single(d => d.texture == texture).rect;
+    protected static Drawn Drawing(string texture) => Engine.drawn.Single(d => d.texture == texture);
     protected static GameObject Object(string name) => Engine.objects.Single(o => o.name == name);
 }
 
@@ -113,10 +113,10 @@ public class HudTests : SceneTest
     public void HealthBarPauseAndGameOver()
     {
         Load(2);
-        Assert.Equal(358 / 1.23f, Rect("healthFG").width, 1);
+        Assert.Equal(358 / 1.23f, Drawing("healthFG").rect.width, 1);
         GameController.maxHealth = 50;
         Wait(1 / 60f);
-        Assert.Equal(0.5f * 358 / 1.23f, Rect("healthFG").width, 1);
+        Assert.Equal(0.5f * 358 / 1.23f, Drawing("healthFG").rect.width, 1);
 
         Click(1750, 100);
         Assert.True(GameController.isPause);
@@ -159,9 +159,9 @@ public class HudTests : SceneTest
         Assert.Equal(70, GameController.maxHealth);
         Assert.Contains("Player plays sound pain", output.ToString());
         Wait(1 / 60f);
-        Assert.True(Engine.drawn.Single(d => d.texture == "damage").alpha > 1);
+        Assert.True(Drawing("damage").alpha > 1);
         Wait(2.5f);
-        Assert.True(Engine.drawn.Single(d => d.texture == "damage").alpha <= 0);
+        Assert.True(Drawing("damage").alpha <= 0);
     }
 
     [Fact]
@@ -171,7 +171,7 @@ public class HudTests : SceneTest
         Object("Player").SendMessage("PlayerDamage", 0);
         Wait(1 / 60f);
         Assert.Equal(100, GameController.maxHealth);
-        Assert.Equal(0, Engine.drawn.Single(d => d.texture == "damage").alpha);
+        Assert.Equal(0, Drawing("damage").alpha);
         Assert.DoesNotContain("plays sound", output.ToString());
         GameController.maxHealth = 10;
         Object("Player").SendMessage("PlayerDamage", 5);
@@ -208,7 +208,7 @@ public class FireTests : SceneTest
         Assert.Equal("CheckFireSemi", fire.received.name);
         Assert.Null(other.received);
         Assert.Contains("BreathAnim plays animation Breath2", output.ToString());
-        Assert.Equal(1080 * 0.236f, Rect("fire").width, 1);
+        Assert.Equal(1080 * 0.236f, Drawing("fire").rect.width, 1);
     }
 
     [Theory]
@@ -281,7 +281,7 @@ public class GameManagerTests : SceneTest
     {
         PlayerPrefs.SetInt("bestScore", 10);
         Load(2);
-        Assert.Equal(1.02f * 358 / 1.23f, Rect("clockFG").width, 1);
+        Assert.Equal(1.02f * 358 / 1.23f, Drawing("clockFG").rect.width, 1);
         Click(1850, 30);
         Assert.True(GameManager.isPause);
         Wait(1 / 60f);
