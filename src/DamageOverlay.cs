@@ -31,12 +31,13 @@ public class DamageOverlay:MonoBehaviour
 
     public void PlayerDamage(int damage)
     {
-        // This is checked before the hit is subtracted, so it uses the health from before the
-        // damage.
-        if (GameController.maxHealth <= 10)
+        // This is checked before the hit is subtracted, so it uses the health that the hit
+        // leaves.
+        if (GameController.maxHealth - damage <= 10)
         {
-            audio.PlayOneShot(die);
-          GameObject.Find("BreathAnim").SetActive(false);
+            if (MainMenue.isSound)
+                audio.PlayOneShot(die);
+          GameObject.Find("BreathAnim")?.SetActive(false);
                
         }
 

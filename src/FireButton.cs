@@ -9,15 +9,17 @@ public class FireButton : MonoBehaviour
     public Texture2D FireNot;
     bool istexFire = true;
     /// <summary>
-    /// Screen size is read once when the component is created, so a later resolution or orientation
-    /// change is not reflected.
+    /// Screen size is read once at Start, so a later resolution or orientation change is not
+    /// reflected.
     /// </summary>
-    float SW = Screen.width;
-    float SH = Screen.height;
+    float SW;
+    float SH;
     Rect rectFire;
     
     public virtual void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
         // Sizes are based on screen height so the button stays square; on a 1080-high screen it is
         // about 233 pixels wide.
         rectFire = new Rect ((SW - (SH *  0.237f)), (SH - (SH * 0.9f)), (SH * 0.216f),(SH * 0.216f));
@@ -57,7 +59,7 @@ public class FireButton : MonoBehaviour
 	            istexFire = false;
 		        // Posted every frame a touch stays inside the rect, not only when it begins.
 		        NotificationCenter.DefaultCenter().PostNotification(this, "CheckFireSemi");
-		        GameObject.Find("BreathAnim").animation.Play("Breath2");
+		        GameObject.Find("BreathAnim")?.animation.Play("Breath2");
 	        }
 	    }
 	}
@@ -72,7 +74,7 @@ public class FireButton : MonoBehaviour
 	    {
 	        if (rectFire.Contains (Input.GetTouch (i).position) && Input.touchCount > 0){
 	            istexFire = false;
-	            GameObject.Find("BreathAnim").animation.Play("Breath2");
+	            GameObject.Find("BreathAnim")?.animation.Play("Breath2");
 	        }
 	    }
 	    

@@ -79,9 +79,9 @@ public class GameController : MonoBehaviour
 	        }
 	        
 	        if (GUI.Button(new Rect(Screen.width * 0.47f, Screen.height * 0.42f, Screen.width * 0.08f, Screen.height * 0.13f), restartGameTexture, guiSkin.customStyles[0])){
-	            // The object is found by name; if it is missing or already inactive this call
-	            // fails before the scene reloads.
-	            GameObject.Find("BreathAnim").SetActive(false);
+	            // The object is found by name; if it is missing or already inactive there is
+	            // nothing to turn off.
+	            GameObject.Find("BreathAnim")?.SetActive(false);
 	            Application.LoadLevel(Application.loadedLevel);
 	            isPause = false;
 	            maxHealth = 100;

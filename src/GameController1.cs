@@ -29,10 +29,10 @@ public class GameController1:MonoBehaviour
     static public bool isHealthFall = false;
     static public float reduceHealth = 0.21f;
     /// <summary>
-    /// Holds the live health that the bar shows. Being static, it survives scene reloads, so every
-    /// restart and menu path resets it to 100.
+    /// The live health that the bar shows, which damage lowers in GameController. Being static, it
+    /// survives scene reloads, so every restart and menu path resets it to 100.
     /// </summary>
-    static public int      maxHealth = 100;
+    static public int      maxHealth { get { return GameController.maxHealth; } set { GameController.maxHealth = value; } }
 
     public  float  clockFGMaxWidth;
     public  float  currentHealth;
@@ -111,9 +111,9 @@ public class GameController1:MonoBehaviour
 				isPause = false;
             if (GUI.Button (new Rect (Screen.width*0.47f, Screen.height*0.42f, Screen.width*0.08f, Screen.height*0.13f), restartGameTexture, guiSkin.customStyles[0])) // Restart
             {
-                // Find only sees active objects, so this throws if BreathAnim is already inactive
-                // or absent.
-                GameObject.Find("BreathAnim").SetActive(false);
+                // Find only sees active objects, so this is skipped if BreathAnim is already
+                // inactive or absent.
+                GameObject.Find("BreathAnim")?.SetActive(false);
                 Application.LoadLevel(Application.loadedLevel);
                 isPause = false;
                 maxHealth = 100;

@@ -206,7 +206,7 @@ public class GameManager : MonoBehaviour
 			isPause = false;
 			isAdsPause = true;
 			Time.timeScale = 1;
-			AudioListener.volume = 1;
+			AudioListener.volume = MainMenue.isSound ? 1 : 0;
 		}
 		
 		if (GUI.Button(new Rect(Screen.width*0.395f,Screen.height*0.4f,Screen.width*0.2f,Screen.width*0.065f), texMenu,guiSkin.customStyles[0])){

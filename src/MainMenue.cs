@@ -34,9 +34,6 @@ public class MainMenue:MonoBehaviour
     //===================//
     public MainMenue()
     {
-        // Get screen values
-        SW = Screen.width;
-        SH = Screen.height;
         isMusic = true;
     }
 //=================//
@@ -46,6 +43,10 @@ public class MainMenue:MonoBehaviour
 
     public void Start()
     {
+        // Get screen values
+        SW = Screen.width;
+        SH = Screen.height;
+
         // Only an explicit "OFF" mutes. Any other value, including a key never saved, leaves music
         // on.
         string isMusicOFF = PlayerPrefs.GetString("MusicStatus");

@@ -95,6 +95,10 @@ public class MenuTests : SceneTest
         Object("Player").SendMessage("PlayerDamage", 30);
         Assert.Equal(70, GameController.maxHealth);
         Assert.DoesNotContain("pain", output.ToString());
+        Click(1850, 30);
+        Wait(1 / 60f);
+        Click(336, 450);
+        Assert.Equal(0, AudioListener.volume);
     }
 
     [Fact]
@@ -178,6 +182,22 @@ public class HudTests : SceneTest
         Assert.Contains("Player plays sound die", output.ToString());
         Assert.False(Object("BreathAnim").activeSelf);
         Assert.Equal(5, GameController.maxHealth);
+    }
+
+    [Fact]
+    public void WithBreathAnimOffHitsFireAndRestartGoOn()
+    {
+        Load(2);
+        GameController.maxHealth = 10;
+        Object("Player").SendMessage("PlayerDamage", 5);
+        Object("Player").SendMessage("PlayerDamage", 1);
+        Assert.Equal(4, GameController.maxHealth);
+        Touch(1700, 200);
+        Assert.Equal(1080 * 0.236f, Drawing("fire").rect.width, 1);
+        GameController.isPause = true;
+        Wait(1 / 60f);
+        Click(912, 500);
+        Assert.Equal(100, GameController.maxHealth);
     }
 }
 
