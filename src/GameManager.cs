@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
 	private bool isHealthFirstSoundPlay;
 	private bool isHealthSecondSoundPlay;
 	private bool isHealthThirdSoundPlay;
-	private bool isHealthForthSoundPlay;
+	private bool isHealthFourthSoundPlay;
 	
 	private bool isFireButtonTexture;
 	

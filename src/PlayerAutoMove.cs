@@ -12,7 +12,7 @@ public class PlayerAutoMove : MonoBehaviour
     bool isFirstTrigger;
     bool isSecondTrigger;
     bool isThirdTrigger;
-    bool isForthTrigger;
+    bool isFourthTrigger;
     bool isFifthTrigger;
     bool isSixthTrigger;
     bool isRotationComplete;
@@ -30,7 +30,7 @@ public class PlayerAutoMove : MonoBehaviour
 	/// </summary>
 	public virtual void Update () {
 	    Vector3 moveDirection = Vector3.zero;
-	    if (isFirstTrigger == false && isSecondTrigger == false && isThirdTrigger == false && isForthTrigger == false && isFifthTrigger == false && isSixthTrigger == false)
+	    if (isFirstTrigger == false && isSecondTrigger == false && isThirdTrigger == false && isFourthTrigger == false && isFifthTrigger == false && isSixthTrigger == false)
 	    {
 	        moveDirection = transform.TransformDirection(Vector3.forward);
 	    }
@@ -77,8 +77,8 @@ public class PlayerAutoMove : MonoBehaviour
 	                // The angle is truncated to a whole degree and must equal 278 exactly; a slow
 	                // slerp steps in small amounts so it can land on it, but a large frame step
 	                // could skip it.
-	                int selEularAngle = (int)(GameObject.Find("Player").transform.eulerAngles.y);
-	                if (selEularAngle == 278 || isRotationComplete == true)
+	                int wholeYaw = (int)(GameObject.Find("Player").transform.eulerAngles.y);
+	                if (wholeYaw == 278 || isRotationComplete == true)
 	                {
 	                    isRotationComplete = true;
 	                }
@@ -93,7 +93,7 @@ public class PlayerAutoMove : MonoBehaviour
 	            }
 	            else
 	            {
-	               if (isForthTrigger == true)
+	               if (isFourthTrigger == true)
 	               {
 	                 if (GameObject.Find("Player").transform.eulerAngles.y >= 352 || isRotationComplete == true)
 	                 {
@@ -112,9 +112,9 @@ public class PlayerAutoMove : MonoBehaviour
 	               {
 	                 if (isFifthTrigger == true)
 	                 {
-	                    int selEularAngle = (int)(GameObject.Find("Player").transform.eulerAngles.y);
+	                    int wholeYaw = (int)(GameObject.Find("Player").transform.eulerAngles.y);
 	                    // Same exact whole-degree match as the third checkpoint, here at 85.
-	                    if (selEularAngle == 85 || isRotationComplete == true)
+	                    if (wholeYaw == 85 || isRotationComplete == true)
 	                    {
 	                        isRotationComplete = true;
 	                    }
@@ -199,7 +199,7 @@ public class PlayerAutoMove : MonoBehaviour
 	        isSecondTrigger = false;
 	        isFirstTrigger = false;
 	        isThirdTrigger = false;
-	        isForthTrigger = true;
+	        isFourthTrigger = true;
 	        collider.gameObject.SetActive(false);
 	    }
 	    if (collider.gameObject.name == "Trigger5")
@@ -208,7 +208,7 @@ public class PlayerAutoMove : MonoBehaviour
 	        isSecondTrigger = false;
 	        isFirstTrigger = false;
 	        isThirdTrigger = false;
-	        isForthTrigger = false;
+	        isFourthTrigger = false;
 	        isFifthTrigger = true;
 	        collider.gameObject.SetActive(false);
 	    }
@@ -218,7 +218,7 @@ public class PlayerAutoMove : MonoBehaviour
 	        isSecondTrigger = false;
 	        isFirstTrigger = false;
 	        isThirdTrigger = false;
-	        isForthTrigger = false;
+	        isFourthTrigger = false;
 	        isFifthTrigger = false;
 	        isSixthTrigger = true;
 	        collider.gameObject.SetActive(false);
