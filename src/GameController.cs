@@ -103,7 +103,7 @@ public class GameController : MonoBehaviour
 	        fireButton.SetActive(true);
 	        
 	        
-	        float pHealth;
+	        float healthBarWidth;
 	        
 	        // Both branches do the same thing: the bar length is health as a share of 100, times
 	        // the background width divided by 1.23. At 50 health on a 1080 screen: 0.5 × 358 /
@@ -111,18 +111,18 @@ public class GameController : MonoBehaviour
 	        if (maxHealth == 100)
 	        {
 	            currentHealth = maxHealth;
-    	        pHealth = (currentHealth/100) * btnHealthWidth/1.23f;
+    	        healthBarWidth = (currentHealth/100) * btnHealthWidth/1.23f;
 	        }
 	        else
 	        {
 	            currentHealth = maxHealth;
-    	        pHealth = (currentHealth/100) * btnHealthWidth/1.23f;
+    	        healthBarWidth = (currentHealth/100) * btnHealthWidth/1.23f;
 	        }
     	    
 
 	        // The height is negative (0.6 of the bar height upward), so the bar grows up from a
 	        // point lower than the background's top.
-	        GUI.DrawTexture(new Rect (Screen.height * 0.059f,( btnHealthY + ( btnHealthY * 1.8f)), pHealth, ( btnHealthHeight - ( btnHealthHeight * 1.6f))), healthFGTexture);
+	        GUI.DrawTexture(new Rect (Screen.height * 0.059f,( btnHealthY + ( btnHealthY * 1.8f)), healthBarWidth, ( btnHealthHeight - ( btnHealthHeight * 1.6f))), healthFGTexture);
 	        
 	        // The background is drawn after the fill, so it sits on top of it in the same GUI
 	        // pass.

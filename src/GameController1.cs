@@ -138,7 +138,7 @@ public class GameController1:MonoBehaviour
             rotateController.SetActive(true);
             fireButton.SetActive(true);
 
-            float currentTimerFGWidth;
+            float healthBarWidth;
 			
 			// Alternative way -> reduce the width of the currentHealth image, with the index width of the texture
 			if (maxHealth == 100)
@@ -146,18 +146,18 @@ public class GameController1:MonoBehaviour
                 currentHealth = maxHealth;
                 // The fill is the health percentage of the bar width divided by 1.23. Full health
                 // on a 358-wide bar gives about 291.
-                currentTimerFGWidth = (currentHealth/100)*btnHealthWidth/1.23f;
+                healthBarWidth = (currentHealth/100)*btnHealthWidth/1.23f;
 			}
 			else
 			{
                 currentHealth = maxHealth;
-                currentTimerFGWidth = (currentHealth / 100) * btnHealthWidth  / 1.23f;
+                healthBarWidth = (currentHealth / 100) * btnHealthWidth  / 1.23f;
 			}
 
             // The fill sits at 2.8 times the top margin, so a 21-pixel margin puts it about 59
             // pixels down.
             GUI.DrawTexture(new Rect ( Screen.height*0.059f, btnHealthY + btnHealthY*1.8f,
-													   currentTimerFGWidth, btnHealthHeight - btnHealthHeight*1.6f), healthFGTexture);
+													   healthBarWidth, btnHealthHeight - btnHealthHeight*1.6f), healthFGTexture);
 
             GUI.DrawTexture(new Rect ( btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight), healthBGTexture);
 		}

@@ -236,18 +236,18 @@ public class GameManager : MonoBehaviour
 	
 	
 	public virtual void DrawGamePlayGUI(){
-		float drwawWidth;
+		float healthBarWidth;
 		// With MAX_HEALTH at 1000 the bar is sized from currentHealth/100. Any other MAX_HEALTH
 		// replaces currentHealth and scales by 1000. With SH = 1080, btnHealthWidth is 358, so 102
 		// gives 1.02 × 358 / 1.23 ≈ 297 px and a MAX_HEALTH of 500 gives ≈ 145 px.
 		if(MAX_HEALTH == INITIAL_HEALTH){
-			drwawWidth = (currentHealth/100)*btnHealthWidth/1.23f;
+			healthBarWidth = (currentHealth/100)*btnHealthWidth/1.23f;
 		}else{
 			currentHealth = MAX_HEALTH;
-			drwawWidth = (currentHealth/1000)*btnHealthWidth/1.23f;
+			healthBarWidth = (currentHealth/1000)*btnHealthWidth/1.23f;
 		}
 		// Y is 2.8 × btnHealthY, and the height works out to −0.6 × btnHealthHeight.
-		GUI.DrawTexture (new Rect (Screen.height*0.059f,btnHealthY+btnHealthY*1.8f,drwawWidth,btnHealthHeight-btnHealthHeight*1.6f), clockFG);
+		GUI.DrawTexture (new Rect (Screen.height*0.059f,btnHealthY+btnHealthY*1.8f,healthBarWidth,btnHealthHeight-btnHealthHeight*1.6f), clockFG);
 		GUI.DrawTexture (new Rect (btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight), clockBG);
 	}
 	

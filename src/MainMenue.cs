@@ -49,8 +49,8 @@ public class MainMenue:MonoBehaviour
 
         // Only an explicit "OFF" mutes. Any other value, including a key never saved, leaves music
         // on.
-        string isMusicOFF = PlayerPrefs.GetString("MusicStatus");
-        if (isMusicOFF == "OFF")
+        string musicStatus = PlayerPrefs.GetString("MusicStatus");
+        if (musicStatus == "OFF")
         {
             isMusic = false;
             // Find returns null for inactive objects, so this check skips objects already switched
@@ -70,8 +70,8 @@ public class MainMenue:MonoBehaviour
             raindSound.SetActive(true);
         }
 
-        string isSoundOFF = PlayerPrefs.GetString("SoundStatus");
-        if (isSoundOFF == "OFF")
+        string soundStatus = PlayerPrefs.GetString("SoundStatus");
+        if (soundStatus == "OFF")
             isSound = false;
         else
             isSound = true;
