@@ -24,25 +24,21 @@ public class FireButton : MonoBehaviour
         // about 233 pixels wide.
         rectFire = new Rect ((SW - (SH *  0.237f)), (SH - (SH * 0.9f)), (SH * 0.216f),(SH * 0.216f));
     
-        float x = Screen.width * 0.8f;
         Rect v = guiTexture.pixelInset;
-        v.x = x;
+        v.x = Screen.width * 0.8f;
         guiTexture.pixelInset = v;
      
-        float x1 = Screen.height * 0.1f;
         Rect v1 = guiTexture.pixelInset;
-        v1.y = x1;
+        v1.y = Screen.height * 0.1f;
         guiTexture.pixelInset = v1;
      
-        float x2 = Screen.width * 0.1f;
         Rect v2 = guiTexture.pixelInset;
-        v2.width = x2;
+        v2.width = Screen.width * 0.1f;
         guiTexture.pixelInset = v2;
 
         // Height uses screen width, matching the width set above, so the texture inset is square.
-        float x3= Screen.width * 0.1f;
         Rect v3 = guiTexture.pixelInset;
-        v3.height = x3;
+        v3.height = Screen.width * 0.1f;
         guiTexture.pixelInset = v3;
     }
     
