@@ -87,7 +87,7 @@ public class GameManager : MonoBehaviour
 		// loadResources must run first, or clockFG is unset when its width is read.
 		clockFGMaxWidth = clockFG.width;
 		currentHealth = 102;
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		btnHealthWidth = (int)(SH * 0.332f);
 		btnHealthHeight = (int)(SH * 0.043f);
 		
@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour
 			healthBarWidth = (currentHealth/100)*btnHealthWidth/1.23f;
 		}else{
 			currentHealth = MAX_HEALTH;
-			healthBarWidth = (currentHealth/1000)*btnHealthWidth/1.23f;
+			healthBarWidth = (currentHealth/INITIAL_HEALTH)*btnHealthWidth/1.23f;
 		}
 		// Y is 2.8 × btnHealthY, and the height works out to −0.6 × btnHealthHeight.
 		GUI.DrawTexture (new Rect (Screen.height*0.059f,btnHealthY+btnHealthY*1.8f,healthBarWidth,btnHealthHeight-btnHealthHeight*1.6f), clockFG);
